@@ -62,7 +62,7 @@ public class VehicleSelection : MonoBehaviour {
 			SceneManager.LoadScene ("FireBrigade_LevelSelection");
 		}
 		if (vehicleNumber == 3) {
-			SceneManager.LoadScene ("Police_LevelSelecion");
+			SceneManager.LoadScene ("Police_LevelSelection");
 		}
 		if (vehicleNumber == 4) {
 			SceneManager.LoadScene ("Bus_LevelSelection");

@@ -18,7 +18,8 @@ public static class Player {
 	}
 
 	public static void Start () {
-		SceneManager.buildSettings = new List<string> { "SplashScene", "MainMenu" };
+		SceneManager.buildSettings = new List<string> { "SplashScene", "MainMenu", "VehicleSelection", "PickUp_LevelSelection",
+			"FireBrigade_LevelSelection", "Police_LevelSelection", "Bus_LevelSelection" };
 		SceneManager.buildScene = Build;
 		SceneManager.LoadScene ("SplashScene");
 		PlayerLoop.LoadPendingScene ();
@@ -68,11 +69,15 @@ public static class Player {
 	}
 
 	static void Show () {
+		VehicleSelection carousel = UnityEngine.Object.FindObjectOfType<VehicleSelection> ();
+		carouselVehicles = carousel == null ? null : carousel.VehicleObject;
 		Console.WriteLine ("scene " + Application.loadedLevelName + ", time scale " + Time.timeScale.ToString (CultureInfo.InvariantCulture));
 		foreach (GameObject go in GameObject.all.Where (go => go.transform.parent == null).ToArray ()) {
 			Show (go, "");
 		}
 	}
+
+	static GameObject carouselVehicles;
 
 	static void Show (GameObject go, string indent) {
 		if (!go.activeSelf) {
@@ -89,6 +94,9 @@ public static class Player {
 			} else if (component is AudioSource music) {
 				seen.Add ("music volume " + music.volume.ToString (CultureInfo.InvariantCulture));
 			}
+		}
+		if (go == carouselVehicles) {
+			seen.Add ("x " + go.transform.localPosition.x.ToString (CultureInfo.InvariantCulture));
 		}
 		Console.WriteLine (indent + go.name + (seen.Count > 0 ? ": " + string.Join (", ", seen) : ""));
 		foreach (Transform child in go.transform.children.ToArray ()) {
@@ -108,6 +116,16 @@ public static class Player {
 		Button button = Make (name, parent, shown).AddComponent<Button> ();
 		button.onClick = onClick;
 		return button;
+	}
+
+	/// <summary>A level screen's buttons Level_1 to Level_5, locked, and Back; returns its hidden Loading.</summary>
+	static GameObject LevelButtons (Action<int> levelSelect, Action backPressed) {
+		for (int level = 1; level <= 5; level++) {
+			int selected = level;
+			MakeButton ("Level_" + level, () => levelSelect (selected)).interactable = false;
+		}
+		MakeButton ("Back", backPressed);
+		return Make ("Loading", null, false);
 	}
 
 	static void Build (string scene) {
@@ -148,6 +166,33 @@ public static class Player {
 			MakeButton ("Restore", menu.RestorePurcase);
 			MakeButton ("LeaderBoard", menu.LeaderBoard);
 			MakeButton ("RewardVideo", menu.RewardVideo);
+			break;
+		case "VehicleSelection":
+			VehicleSelection selection = Make ("VehicleSelection").AddComponent<VehicleSelection> ();
+			selection.VehicleObject = Make ("Vehicles");
+			selection.loading = Make ("Loading", null, false);
+			selection.CoinText = Make ("Coins").AddComponent<Text> ();
+			MakeButton ("Left", selection.LeftPressed);
+			MakeButton ("Right", selection.RightPressed);
+			selection.SelectBtn = MakeButton ("Select", selection.SelectPressed).gameObject;
+			MakeButton ("Back", selection.BackBtnPressed);
+			MakeButton ("UnlockAll", selection.UnlockAllLevels);
+			break;
+		case "PickUp_LevelSelection":
+			PickUp_LevelSelection pickUp = Make ("LevelSelection").AddComponent<PickUp_LevelSelection> ();
+			pickUp.loading = LevelButtons (pickUp.LevelSelect, pickUp.BackPressed);
+			break;
+		case "FireBrigade_LevelSelection":
+			FireBrigade_LevelSelection fireBrigade = Make ("LevelSelection").AddComponent<FireBrigade_LevelSelection> ();
+			fireBrigade.loading = LevelButtons (fireBrigade.LevelSelect, fireBrigade.BackPressed);
+			break;
+		case "Police_LevelSelection":
+			Police_LevelSelection police = Make ("LevelSelection").AddComponent<Police_LevelSelection> ();
+			police.loading = LevelButtons (police.LevelSelect, police.BackPressed);
+			break;
+		case "Bus_LevelSelection":
+			Bus_LevelSelection bus = Make ("LevelSelection").AddComponent<Bus_LevelSelection> ();
+			bus.loading = LevelButtons (bus.LevelSelect, bus.BackPressed);
 			break;
 		}
 	}

@@ -30,7 +30,7 @@ public class MenuTests : PlayerTest {
 		Assert.Equal (7, output.Split ("sound ButtonClicked").Length - 1);
 		Assert.Contains ("leaderboard: no player is signed in", output);
 		Assert.Contains ("ads: reward video", output);
-		Assert.Contains ("VehicleSelection", output);
+		Assert.Contains ("scene VehicleSelection loaded", output);
 	}
 
 	[Fact]
