@@ -175,7 +175,8 @@ namespace UnityEngine
 	/// for time seconds.
 	/// </summary>
 	public class Animation : Behaviour {
-		public float time, played;
+		public float time;
+		public double played;
 		public string functionName;
 		public void Play (string animation, PlayMode mode) {
 			Console.WriteLine (name + " plays " + animation);
@@ -259,7 +260,7 @@ namespace UnityEngine
 			public MonoBehaviour script;
 			public string method;
 			public IEnumerator routine;
-			public float time;
+			public double time;
 		}
 		public static List<Pending> invokes = new List<Pending> (), coroutines = new List<Pending> ();
 		public static bool building;

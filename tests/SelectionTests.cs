@@ -39,7 +39,7 @@ public class SelectionTests : PlayerTest {
 		Assert.Contains ("scene " + mode + "_LevelSelection loaded", Run ("tap Select"));
 		Assert.Equal (vehicle, PlayerPrefs.GetInt ("vehicleNumber"));
 		Assert.Contains ("Level_4 is locked", Run ("tap Level_4"));
-		Assert.Contains (mode + "_GamePlay", Run ("tap Level_3"));
+		Assert.Contains ("scene " + mode + "_GamePlay loaded", Run ("tap Level_3"));
 		Assert.Equal (3, PlayerPrefs.GetInt ("LevelSelected"));
 	}
 
