@@ -108,16 +108,13 @@ public static class Player {
 
 	static void Show () {
 		VehicleSelection carousel = UnityEngine.Object.FindObjectOfType<VehicleSelection> ();
-		carouselVehicles = carousel == null ? null : carousel.VehicleObject;
 		Console.WriteLine ("scene " + Application.loadedLevelName + ", time scale " + Time.timeScale.ToString (CultureInfo.InvariantCulture));
 		foreach (GameObject go in GameObject.all.Where (go => go.transform.parent == null).ToArray ()) {
-			Show (go, "");
+			Show (go, "", carousel == null ? null : carousel.VehicleObject);
 		}
 	}
 
-	static GameObject carouselVehicles;
-
-	static void Show (GameObject go, string indent) {
+	static void Show (GameObject go, string indent, GameObject carouselVehicles) {
 		if (!go.activeSelf) {
 			return;
 		}
@@ -142,7 +139,7 @@ public static class Player {
 		}
 		Console.WriteLine (indent + go.name + (seen.Count > 0 ? ": " + string.Join (", ", seen) : ""));
 		foreach (Transform child in go.transform.children.ToArray ()) {
-			Show (child.gameObject, indent + "  ");
+			Show (child.gameObject, indent + "  ", carouselVehicles);
 		}
 	}
 
