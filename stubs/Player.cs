@@ -78,8 +78,8 @@ public static class Player {
 			Console.WriteLine (name + " is not a shown button");
 		} else if (!button.interactable) {
 			Console.WriteLine (name + " is locked");
-		} else if (handler (button) != null) {
-			handler (button) ();
+		} else {
+			handler (button)?.Invoke ();
 		}
 	}
 
