@@ -55,7 +55,7 @@ public class GamePlayManager_Bus : MonoBehaviour {
             wpm.waypoints[wpm.waypointNumber].SetActive(true);
         }
 
-        // Nothing drains until the fill-up step shows the meter.
+        // The meter drains while shown: from OK until the fill-up step hides it, then once filled.
         if (WaterLevel.isActiveAndEnabled == true)
         {
             if(updateStopper == true)

@@ -61,7 +61,7 @@ public class GamePlayManager_PickUp : MonoBehaviour {
             wpm.waypoints[wpm.waypointNumber].SetActive(true);
         }
 
-        // Nothing drains until the fill-up step shows the meter.
+        // The meter drains while shown: from OK until the fill-up step hides it, then once filled.
         if (WaterLevel.isActiveAndEnabled == true)
         {
             if(updateStopper == true)

@@ -12,7 +12,7 @@ public class GamePlayManager_Police : MonoBehaviour
     public GameObject[] Levels;
     public Image WaterLevel;
     public Image EnemyPowerImage;
-    bool fillUpCompleted;
+    public bool fillUpCompleted;
     bool updateStopper;
 	
 	// Use this for initialization

@@ -13,9 +13,11 @@ public class GamePlayUi : MonoBehaviour
 {
 	private GamePlayManager_PickUp gpm_PickUp;
 	private GamePlayManager_Bus gpm_Bus;
+	private GamePlayManager_Police gpm_Police;
 	void Start (){
 		gpm_PickUp = FindObjectOfType<GamePlayManager_PickUp>();
 		gpm_Bus = FindObjectOfType<GamePlayManager_Bus>();
+		gpm_Police = FindObjectOfType<GamePlayManager_Police>();
 		ObjectiveImage.gameObject.SetActive (true);
 		ObjectiveText.text = ObjectiveTexts [0].ToString ();
 		// A tiny nonzero scale holds the level still behind the objective panel until OkPressed
@@ -43,13 +45,16 @@ public class GamePlayUi : MonoBehaviour
 		AdsManager.instance.ShowThisSceneAds (3);
 		Time.timeScale = 0.00001f;
 		PauseImage.gameObject.SetActive (true);
-		// Only the PickUp and Bus scenes have a WaterLevel gauge, so it is hidden and shown just
-		// in those scenes.
+		// The PickUp, Bus and Police gauges drain every frame while shown, so pause hides them.
+		// The Police gauge shows again only once the tank is filled.
 		if (Application.loadedLevelName == "PickUp_GamePlay") {
 			gpm_PickUp.WaterLevel.gameObject.SetActive (false);
 		}
 		if (Application.loadedLevelName == "Bus_GamePlay") {
 			gpm_Bus.WaterLevel.gameObject.SetActive (false);
+		}
+		if (Application.loadedLevelName == "Police_GamePlay") {
+			gpm_Police.WaterLevel.gameObject.SetActive (false);
 		}
 	}
 	public GameObject RccControls;
@@ -62,6 +67,9 @@ public class GamePlayUi : MonoBehaviour
 		}
 		if (Application.loadedLevelName == "Bus_GamePlay") {
 			gpm_Bus.WaterLevel.gameObject.SetActive (true);
+		}
+		if (Application.loadedLevelName == "Police_GamePlay") {
+			gpm_Police.WaterLevel.gameObject.SetActive (gpm_Police.fillUpCompleted);
 		}
 	}
 	string lvlname;

@@ -142,6 +142,15 @@ public class GamePlayTests : PlayerTest {
 	}
 
 	[Fact]
+	public void PolicePauseHoldsTheFuelAndResumeShowsItOnlyOnceFilled () {
+		Level (Police);
+		Assert.DoesNotContain ("Fuel", Run ("tap Ok", "tap PauseBtn", "tap Resume", "show"));
+		Run (fillUp[1..]);
+		Assert.DoesNotContain ("LevelFail", Run ("tap PauseBtn", "wait 90"));
+		Assert.Contains ("Fuel: fill 1\n", Run ("tap Resume", "show"));
+	}
+
+	[Fact]
 	public void ResultActsOnceAndUnlocksOnlyFromTheHighestLevel () {
 		PlayerPrefs.SetInt ("LevelInfo_PickUp_Suv", 3);
 		Level (PickUp);
