@@ -36,7 +36,7 @@ public class GamePlayUi : MonoBehaviour
 	/// Makes LevelComplete and LevelFail fire once per scene, and only the first of them counts, so
 	/// a fail after a win is ignored.
 	/// </summary>
-	private bool flag = true;
+	private bool noResultYet = true;
 	public Image TimerImage;
 	void Update (){
 	}
@@ -131,8 +131,8 @@ public class GamePlayUi : MonoBehaviour
 	public void LevelComplete(){
 		// Unlocks the next level only when the level just beaten is the highest one unlocked.
 		// Replaying an earlier level leaves progress as it is.
-		if (flag == true) {
-			flag = false;
+		if (noResultYet == true) {
+			noResultYet = false;
 			SoundManager.instance.OnLevelComplete ();
 			if (Application.loadedLevelName == "FireBrigade_GamePlay") {
 				if (PlayerPrefs.GetInt ("LevelSelected") == PlayerPrefs.GetInt ("LevelInfo_FireBrigade")) {
@@ -165,8 +165,8 @@ public class GamePlayUi : MonoBehaviour
 		AdsManager.instance.ShowThisSceneAds (2);
 	}
 	public void LevelFail(){
-		if (flag == true) {
-			flag = false;
+		if (noResultYet == true) {
+			noResultYet = false;
 			SoundManager.instance.OnLevelFail ();
 			Invoke ("LevelFailedInvoke",2);
 		}
