@@ -19,7 +19,7 @@ public class GamePlayUi : MonoBehaviour
 		gpm_Bus = FindObjectOfType<GamePlayManager_Bus>();
 		gpm_Police = FindObjectOfType<GamePlayManager_Police>();
 		ObjectiveImage.gameObject.SetActive (true);
-		ObjectiveText.text = ObjectiveTexts [0].ToString ();
+		ObjectiveText.text = ObjectiveTexts [0];
 		// A tiny nonzero scale holds the level still behind the objective panel until OkPressed
 		// sets it back to 1.
 		Time.timeScale = 0.000001f;
@@ -72,19 +72,17 @@ public class GamePlayUi : MonoBehaviour
 			gpm_Police.WaterLevel.gameObject.SetActive (gpm_Police.fillUpCompleted);
 		}
 	}
-	string lvlname;
 	/// <summary>
 	/// Reloads the current scene by name, so LevelSelected stays the same and the same level
 	/// restarts.
 	/// </summary>
 	public void RestartPressed(){
 		SoundManager.instance.OnButtonPressedSound ();
-		lvlname = Application.loadedLevelName.ToString ();
 		loadingImage.gameObject.SetActive (true);
 		// Time scale survives a scene load, so it is reset here or the reloaded level would stay
 		// frozen.
 		Time.timeScale = 1;
-		SceneManager.LoadScene (lvlname);
+		SceneManager.LoadScene (Application.loadedLevelName);
 	}
 	public void NextPressed(){
 		SoundManager.instance.OnButtonPressedSound ();
