@@ -3,13 +3,14 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Vehicle carousel. Four vehicles sit 50 local units apart, and i runs over 0, 50, 100 and 150.
+/// Vehicle carousel. Four vehicles sit 50 local units apart, and carouselX runs over 0, 50, 100
+/// and 150.
 /// </summary>
 public class VehicleSelection : MonoBehaviour {
 	public GameObject VehicleObject, SelectBtn, loading;
 	public Text CoinText,DronePrice;
 	public bool SelectPressedbool;
-	float i = 0;
+	float carouselX = 0;
 	public int vehicleNumber = 1;
 	// Use this for initialization
 	void Start () {
@@ -24,29 +25,29 @@ public class VehicleSelection : MonoBehaviour {
 		SoundManager.instance.OnButtonPressedSound();
 		// Stepping right lowers both x and vehicleNumber. Going past the first vehicle wraps round
 		// to vehicle 4 at x 150.
-		if (i > 0) {
-			i -= 50f;
-			iTween.MoveTo (VehicleObject, iTween.Hash ("x", i, "easetype", iTween.EaseType.linear, "time", .1f, "islocal", true));
+		if (carouselX > 0) {
+			carouselX -= 50f;
+			iTween.MoveTo (VehicleObject, iTween.Hash ("x", carouselX, "easetype", iTween.EaseType.linear, "time", .1f, "islocal", true));
 			vehicleNumber -= 1;
 		} else {
 			vehicleNumber = 4;
-			i = 150;
-			iTween.MoveTo (VehicleObject, iTween.Hash ("x", i, "easetype", iTween.EaseType.linear, "time", .1f, "islocal", true));
+			carouselX = 150;
+			iTween.MoveTo (VehicleObject, iTween.Hash ("x", carouselX, "easetype", iTween.EaseType.linear, "time", .1f, "islocal", true));
 		}
 	}
 	public void LeftPressed(){
 		SoundManager.instance.OnButtonPressedSound();
 		// Stepping left raises both x and vehicleNumber. Going past vehicle 4 wraps round to
 		// vehicle 1 at x 0.
-		if (i < 150) {
-			i += 50f;
-			iTween.MoveTo (VehicleObject, iTween.Hash ("x", i, "easetype", iTween.EaseType.linear, "time", .1f, "islocal", true));
+		if (carouselX < 150) {
+			carouselX += 50f;
+			iTween.MoveTo (VehicleObject, iTween.Hash ("x", carouselX, "easetype", iTween.EaseType.linear, "time", .1f, "islocal", true));
 			vehicleNumber += 1;
 
 		} else {
 			vehicleNumber = 1;
-			i = 0;
-			iTween.MoveTo (VehicleObject, iTween.Hash ("x", i, "easetype", iTween.EaseType.linear, "time", .1f, "islocal", true));
+			carouselX = 0;
+			iTween.MoveTo (VehicleObject, iTween.Hash ("x", carouselX, "easetype", iTween.EaseType.linear, "time", .1f, "islocal", true));
 		}
 	}
 	public void SelectPressed(){
