@@ -12,7 +12,7 @@ public class GamePlayManager_Bus : MonoBehaviour {
     public Image WaterLevel;
     public Button WaterBtn;
     bool fillUpCompleted;
-    bool updateStopper;
+    bool raceHeld;
 	
 	// Use this for initialization
 	void Start () 
@@ -58,7 +58,7 @@ public class GamePlayManager_Bus : MonoBehaviour {
         // The meter drains while shown: from OK until the fill-up step hides it, then once filled.
         if (WaterLevel.isActiveAndEnabled == true)
         {
-            if(updateStopper == true)
+            if(raceHeld == true)
             {
                 WaterLevel.fillAmount = WaterLevel.fillAmount - 0.001f;
 
@@ -72,7 +72,7 @@ public class GamePlayManager_Bus : MonoBehaviour {
             }
 
 
-            if (updateStopper == false)
+            if (raceHeld == false)
             {
 
                 // Idle drain: about 4950 frames from full to fail.
@@ -93,13 +93,13 @@ public class GamePlayManager_Bus : MonoBehaviour {
    
    public void RacePressed()
     {
-        updateStopper = true;
+        raceHeld = true;
     }
 
 
   public  void RaceReleased()
     {
-        updateStopper = false;
+        raceHeld = false;
     }
 
 

@@ -13,7 +13,7 @@ public class GamePlayManager_FireBrigade : MonoBehaviour
     public Image WaterLevel;
     public Button WaterBtn;
     bool fillUpCompleted;
-    bool updateStopper;
+    bool waterHeld;
 
     // Use this for initialization
     void Start()
@@ -58,7 +58,7 @@ public class GamePlayManager_FireBrigade : MonoBehaviour
 
         // This is not gated on the meter being shown, so spraying before fill-up still drains and
         // can fail the level.
-        if (updateStopper == true)
+        if (waterHeld == true)
         {
             WaterLevel.fillAmount = WaterLevel.fillAmount - 0.001f;
 
@@ -80,14 +80,14 @@ public class GamePlayManager_FireBrigade : MonoBehaviour
     public void WaterBtnPressed()
     {
         WaterParticle.Play();
-        updateStopper = true;
+        waterHeld = true;
     }
 
 
     public void WaterBtnReleased()
     {
         WaterParticle.Stop();
-        updateStopper = false;
+        waterHeld = false;
     }
 
 

@@ -12,7 +12,7 @@ public class GamePlayManager_PickUp : MonoBehaviour {
     public  GameObject[] Levels;
     public Image WaterLevel;
     bool fillUpCompleted;
-    bool updateStopper;
+    bool raceHeld;
 	
 	// Use this for initialization
 	void Start () 
@@ -64,7 +64,7 @@ public class GamePlayManager_PickUp : MonoBehaviour {
         // The meter drains while shown: from OK until the fill-up step hides it, then once filled.
         if (WaterLevel.isActiveAndEnabled == true)
         {
-            if(updateStopper == true)
+            if(raceHeld == true)
             {
                 WaterLevel.fillAmount = WaterLevel.fillAmount - 0.001f;
 
@@ -78,7 +78,7 @@ public class GamePlayManager_PickUp : MonoBehaviour {
             }
 
 
-            if (updateStopper == false)
+            if (raceHeld == false)
             {
 
                 // Idle drain: about 4950 frames from full to fail.
@@ -99,13 +99,13 @@ public class GamePlayManager_PickUp : MonoBehaviour {
 
     public void RacePressed()
     {
-        updateStopper = true;
+        raceHeld = true;
     }
 
 
     public void RaceReleased()
     {
-        updateStopper = false;
+        raceHeld = false;
     }
 
 }

@@ -13,7 +13,7 @@ public class GamePlayManager_Police : MonoBehaviour
     public Image WaterLevel;
     public Image EnemyPowerImage;
     public bool fillUpCompleted;
-    bool updateStopper;
+    bool raceHeld;
 	
 	// Use this for initialization
 	void Start () 
@@ -55,7 +55,7 @@ public class GamePlayManager_Police : MonoBehaviour
         // Nothing drains until the fill-up step shows the meter.
         if (WaterLevel.isActiveAndEnabled == true)
         {
-            if (updateStopper == true)
+            if (raceHeld == true)
             {
                 WaterLevel.fillAmount = WaterLevel.fillAmount - 0.001f;
 
@@ -69,7 +69,7 @@ public class GamePlayManager_Police : MonoBehaviour
             }
 
 
-            if (updateStopper == false)
+            if (raceHeld == false)
             {
 
                 // Idle drain: about 4950 frames from full to fail.
@@ -91,13 +91,13 @@ public class GamePlayManager_Police : MonoBehaviour
 
     public void RacePressed()
     {
-        updateStopper = true;
+        raceHeld = true;
     }
 
 
     public void RaceReleased()
     {
-        updateStopper = false;
+        raceHeld = false;
     }
 
 
