@@ -85,8 +85,8 @@ public class TimeManager : MonoBehaviour
 			a = true;
 			gp_ui.LevelFail ();
 		}
-					// Pads single-digit seconds so that the display reads 00 : 05 and not 00 : 5.
-					if (Seconds < 10) {
+		// Pads single-digit seconds so that the display reads 00 : 05 and not 00 : 5.
+		if (Seconds < 10) {
 			gp_ui.TimerText.text = "0" + Minute + " : 0" + Seconds.ToString ("F0");
 		} else {
 			gp_ui.TimerText.text = "0" + Minute + " : " + Seconds.ToString ("F0");
